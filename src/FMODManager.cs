@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// Drives the static SoundManager from the Unity lifecycle; exactly one instance should exist,
+/// since each Start creates a new event system.
+/// </summary>
+public class FMODManager : MonoBehaviour {
+
+    void Start()
+    {
+        SoundManager.Start(); 
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        SoundManager.Update();
+    }
+
+    void OnDisable()
+    {
+
+        SoundManager.OnDisable();
+    }
+}
