@@ -31,6 +31,7 @@ public class SwitchAlphaParcours : MonoBehaviour
 				tI += Time.deltaTime;
 				Color increasedColor = this.renderer.material.color;
 				increasedColor.a += (tI/timeIncrease)*255;
+				this.renderer.material.color = increasedColor;
 			}
 			else
 			{
@@ -48,6 +49,7 @@ public class SwitchAlphaParcours : MonoBehaviour
 				tD += Time.deltaTime;
 				Color decreasedColor = this.renderer.material.color;
 				decreasedColor.a -= (tD/timeDecrease)*255;
+				this.renderer.material.color = decreasedColor;
 			}
 			else
 			{
