@@ -44,6 +44,7 @@ namespace FMOD
 		public static readonly List<EventSystem> Live = new List<EventSystem>();
 		/// <summary>For the host: the events handed out, in order.</summary>
 		public readonly List<Event> Events = new List<Event>();
+		public readonly List<string> Groups = new List<string>();
 
 		bool initialised;
 		bool loaded;
@@ -98,12 +99,12 @@ namespace FMOD
 	{
 		readonly EventSystem system;
 		public readonly string Path;
-		internal EventGroup(EventSystem system, string path) { this.system = system; Path = path; }
+		internal EventGroup(EventSystem system, string path) { this.system = system; Path = path; system.Groups.Add(path); }
 
 		public RESULT getEvent(string name, EVENT_MODE mode, ref Event evt)
 		{
 			if (!EventSystem.Live.Contains(system)) return RESULT.ERR_INVALID_HANDLE;
-			evt = new Event(Path + "/" + name);
+			evt = new Event(this, name);
 			system.Events.Add(evt);
 			return RESULT.OK;
 		}
@@ -112,19 +113,21 @@ namespace FMOD
 		public RESULT freeEventData()
 		{
 			foreach (var e in system.Events)
-				if (e.Path.StartsWith(Path + "/")) e.playing = false;
+				if (e.Group == this) e.playing = false;
 			return RESULT.OK;
 		}
 	}
 
 	public class Event
 	{
+		public readonly EventGroup Group;
+		/// <summary>Its path within its group.</summary>
 		public readonly string Path;
 		internal bool playing;
 		public bool Playing => playing;
 		public float Volume { get; private set; } = 1;
 		public readonly List<EventParameter> Parameters = new List<EventParameter>();
-		internal Event(string path) { Path = path; }
+		internal Event(EventGroup group, string path) { Group = group; Path = path; }
 
 		public RESULT start() { playing = true; return RESULT.OK; }
 		public RESULT stop() { playing = false; return RESULT.OK; }
