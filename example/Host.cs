@@ -25,6 +25,7 @@ public class Host
 	{
 		this.output = output;
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Engine.NewScene();
 		foreach (var field in typeof(FirstPersonOne).Assembly.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
 			if (!field.IsLiteral && !field.IsInitOnly) field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
 		Engine.Log = output.WriteLine;

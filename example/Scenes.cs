@@ -25,11 +25,13 @@ public static class Scenes
 		"Level1", "Hallway1", "Out1", "DeathZonePlayPause", "GlowLVL1", "Level2", "Hallway2", "Out2", "DeathZoneForward", "GlowLVL2",
 		"Level3", "Hallway3", "Out3", "DeathZoneRewind", "GlowLVL3", "Floor1",
 		"LVL4_PlateformePontonProjectionBottom", "LVL4_PlateformePontonProjectionFront", "LVL4_PlateformePontonProjectionLeft",
-		"LVL4_PlateformePontonProjectionRight", "LVL4_PlateformePontonProjectionTop", "LVL4_PlateformeBqck", "LVL4_PlateformeFront",
+		"LVL4_PlateformePontonProjectionRight", "LVL4_PlateformePontonProjectionTop",
 		"Level5_WhitetoBlackTop_Pivot", "Level5_WhitetoBlackBottom_Pivot", "Level5_WhitetoBlackRight_Pivot", "Level5_WhitetoBlackLeft_Pivot",
-		"Level5_WhitetoBlackFront_Pivot", "Level5_WhitetoBlackBack_Pivot", "Level5_WhiteToBlack2Back_Pivot", "Level5_WhiteToBlack2Bottom_Pivot",
-		"Level5_WhiteToBlack2Front_Pivot", "Level5_WhiteToBlack2Left_Pivot", "Level5_WhiteToBlack2Top_Pivot",
+		"Level5_WhitetoBlackFront_Pivot", "Level5_WhitetoBlackBack_Pivot",
 	};
+
+	/// <summary>The pieces of the white-to-black effects that the switches show for a moment.</summary>
+	static readonly string[] effects = { "LVL4_PlateformeBqck", "LVL4_PlateformeFront", "Level5_WhiteToBlack2Back_Pivot", "Level5_WhiteToBlack2Bottom_Pivot", "Level5_WhiteToBlack2Front_Pivot", "Level5_WhiteToBlack2Left_Pivot", "Level5_WhiteToBlack2Top_Pivot" };
 
 	static readonly string[] credits = { "BillboardCreditsErgo", "BillboardCreditsGD", "BillboardCreditsSeldador", "BillboardCreditsPA", "BillboardCreditsPribeza", "BillboardCreditsSon" };
 
@@ -109,7 +111,7 @@ public static class Scenes
 	/// <summary>The three floors' objects, clips and trigger volumes that the time masters and the player's scripts find.</summary>
 	static void Level()
 	{
-		foreach (var name in level4.Concat(level5).Concat(level6).Concat(credits).Concat(Enumerable.Range(1, 6).Select(i => "Porte" + i)))
+		foreach (var name in level4.Concat(level5).Concat(level6).Concat(credits).Concat(effects).Concat(Enumerable.Range(1, 6).Select(i => "Porte" + i)))
 			Make(name).renderer.enabled = false;
 		foreach (var name in others.Concat(Enumerable.Range(1, 11).Select(i => "Object01_Object" + (46 + i)))) Make(name);
 		for (int i = 1; i <= 6; i++) GameObject.Find("Porte" + i).GetComponent<MeshCollider>().isTrigger = true;
