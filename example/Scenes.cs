@@ -62,11 +62,21 @@ public static class Scenes
 		return go;
 	}
 
-	static AudioClip Clip(string name) => new AudioClip { name = name, length = 2 };
-
 	static Texture2D Texture(string name) => new Texture2D { name = name, width = 64, height = 64 };
 
-	static Texture2D[] Frames(string field) => Enumerable.Range(0, 4).Select(i => Texture(field + "[" + i + "]")).ToArray();
+	/// <summary>Adds the script and sets what the Inspector would: each public audio clip, texture, frame array and GUIStyle, a blank placeholder named after its field.</summary>
+	static T Script<T>(GameObject go) where T : MonoBehaviour, new()
+	{
+		var script = go.AddComponent<T>();
+		foreach (var field in typeof(T).GetFields().Where(f => !f.IsStatic && !f.IsDefined(typeof(HideInInspector), false)))
+		{
+			if (field.FieldType == typeof(AudioClip)) field.SetValue(script, new AudioClip { name = field.Name, length = 2 });
+			if (field.FieldType == typeof(Texture) || field.FieldType == typeof(Texture2D)) field.SetValue(script, Texture(field.Name));
+			if (field.FieldType == typeof(Texture2D[])) field.SetValue(script, Enumerable.Range(0, 4).Select(i => Texture(field.Name + "[" + i + "]")).ToArray());
+			if (field.FieldType == typeof(GUIStyle)) field.SetValue(script, new GUIStyle());
+		}
+		return script;
+	}
 
 	static GameObject Camera()
 	{
@@ -79,10 +89,7 @@ public static class Scenes
 	{
 		var menu = new GameObject("StartMenu");
 		menu.AddComponent<AudioSource>();
-		var script = menu.AddComponent<StartMenu>();
-		script._soundMove = Clip("_soundMove");
-		script._soundSelect = Clip("_soundSelect");
-		script._soundDeplacementCamera = Clip("_soundDeplacementCamera");
+		Script<StartMenu>(menu);
 		foreach (var name in new[] { "Start Game", "Options", "Credits" }) Make(name);
 		Clips(Camera(), false, "AnimCamMainMenuToOptions", "AnimCamMainMenuToCredits", "AnimCamMainMenuToGame");
 	}
@@ -91,19 +98,7 @@ public static class Scenes
 	{
 		var menu = new GameObject("StartMenuSimple");
 		menu.AddComponent<AudioSource>();
-		var script = menu.AddComponent<StartMenuSimple>();
-		script._soundMove = Clip("_soundMove");
-		script._soundSelect = Clip("_soundSelect");
-		script._soundDeplacementCamera = Clip("_soundDeplacementCamera");
-		script._texLightNewGame = Texture("_texLightNewGame");
-		script._texLightOptions = Texture("_texLightOptions");
-		script._texLightCredits = Texture("_texLightCredits");
-		script._texDarkNewGame = Texture("_texDarkNewGame");
-		script._texDarkOptions = Texture("_texDarkOptions");
-		script._texDarkCredits = Texture("_texDarkCredits");
-		script.m_texCredits = Texture("m_texCredits");
-		script.m_texGameplay = Texture("m_texGameplay");
-		script.m_texBackground = Texture("m_texBackground");
+		Script<StartMenuSimple>(menu);
 		foreach (var name in new[] { "Plane1", "Select", "Back", "Title", "Start Game", "Options", "Credits" }) Make(name);
 		Camera();
 	}
@@ -157,7 +152,7 @@ public static class Scenes
 	{
 		Level();
 		foreach (var name in new[] { "Level5_NewInterrupteur1", "Level5_NezPlatformInterrupteur2" })
-			GameObject.Find(name).AddComponent<StreamTexturesL5>().frames = Frames("frames");
+			Script<StreamTexturesL5>(GameObject.Find(name));
 
 		var camera = Camera();
 		camera.AddComponent<NoiseEffect>();
@@ -166,19 +161,15 @@ public static class Scenes
 		var player = new GameObject("Player");
 		player.AddComponent<CapsuleCollider>();
 		player.AddComponent<Rigidbody>();
-		var firstPerson = player.AddComponent<FirstPersonOne>();
-		foreach (var field in typeof(FirstPersonOne).GetFields().Where(f => f.FieldType == typeof(AudioClip)))
-			field.SetValue(firstPerson, Clip(field.Name));
+		Script<FirstPersonOne>(player);
 		player.AddComponent<DestroyManager>();
 		player.AddComponent<SwitchTextures>();
 		player.AddComponent<ActivateMeshRenderer>();
-		player.AddComponent<TimeMasterKeyboard>().m_guistyle = new GUIStyle();
+		Script<TimeMasterKeyboard>(player);
 
 		var pause = new GameObject("MenuPause");
 		pause.AddComponent<AudioSource>();
-		var menuPause = pause.AddComponent<MenuPause>();
-		menuPause._soundMove = Clip("_soundMove");
-		menuPause._soundSelect = Clip("_soundSelect");
+		Script<MenuPause>(pause);
 		var commands = new GameObject("DisplayCommand");
 		commands.AddComponent<GUIText>();
 		commands.AddComponent<DisplayCommand>();
@@ -197,15 +188,8 @@ public static class Scenes
 		player.AddComponent<SwitchTextures>();
 		new GameObject("FMODManager").AddComponent<FMODManager>();
 		new GameObject("SoundManagerAlpha").AddComponent<SoundManagerAlpha>();
-		var stream = Make("StreamTextures").AddComponent<StreamTextures>();
-		stream.frames = Frames("frames");
-		stream.frames2 = Frames("frames2");
-		stream.frames3 = Frames("frames3");
-		stream.frames4 = Frames("frames4");
-		var floor2 = Make("StreamTexturesFloor2").AddComponent<StreamTexturesFloor2>();
-		floor2.frames = Frames("frames");
-		floor2.frames2 = Frames("frames2");
-		floor2.frames3 = Frames("frames3");
-		Make("StreamTexturesFloor3").AddComponent<StreamTexturesFloor3>().frames = Frames("frames");
+		Script<StreamTextures>(Make("StreamTextures"));
+		Script<StreamTexturesFloor2>(Make("StreamTexturesFloor2"));
+		Script<StreamTexturesFloor3>(Make("StreamTexturesFloor3"));
 	}
 }

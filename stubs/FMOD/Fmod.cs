@@ -7,7 +7,7 @@ using System.IO;
 
 namespace FMOD
 {
-	public enum RESULT { OK, ERR_FILE_NOTFOUND, ERR_INVALID_HANDLE, ERR_EVENT_NOTFOUND, ERR_NOTREADY }
+	public enum RESULT { OK, ERR_FILE_NOTFOUND, ERR_INVALID_HANDLE, ERR_NOTREADY }
 	public enum INITFLAGS { NORMAL }
 	public enum EVENT_INITFLAGS { NORMAL }
 	public enum EVENT_MODE { DEFAULT }
@@ -18,7 +18,6 @@ namespace FMOD
 		{
 			RESULT.OK => "No errors.",
 			RESULT.ERR_FILE_NOTFOUND => "File not found.",
-			RESULT.ERR_EVENT_NOTFOUND => "An event with the given name was not found.",
 			RESULT.ERR_NOTREADY => "The event system is not initialised or has no bank loaded.",
 			_ => "An invalid object handle was used.",
 		};
@@ -49,7 +48,6 @@ namespace FMOD
 		bool initialised;
 		bool loaded;
 		string mediaPath = "";
-		public int Updates { get; private set; }
 
 		public RESULT init(int maxchannels, INITFLAGS flags, global::System.IntPtr extradriverdata, EVENT_INITFLAGS eventflags)
 		{
@@ -80,12 +78,7 @@ namespace FMOD
 			return RESULT.OK;
 		}
 
-		public RESULT update()
-		{
-			if (!Live.Contains(this)) return RESULT.ERR_INVALID_HANDLE;
-			Updates++;
-			return RESULT.OK;
-		}
+		public RESULT update() => Live.Contains(this) ? RESULT.OK : RESULT.ERR_INVALID_HANDLE;
 
 		public RESULT release()
 		{

@@ -7,10 +7,10 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Backspace, Return, Escape, UpArrow, DownArrow, F1, F2, F3 }
+	public enum KeyCode { Backspace, Return, Escape, UpArrow, DownArrow, F1, F2, F3 }
 	public enum ForceMode { Force, VelocityChange }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum TextAlignment { Left, Center, Right }
+	public enum TextAlignment { Left }
 	public enum TextAnchor { UpperLeft, MiddleCenter }
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
