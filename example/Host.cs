@@ -37,7 +37,6 @@ public class Host
 
 	public void Open(string scene)
 	{
-		if (!Scenes.Builders.ContainsKey(scene)) throw new ArgumentException("unknown scene " + scene);
 		Engine.NewScene();
 		Scenes.Builders[scene]();
 		Scene = scene;
@@ -116,7 +115,7 @@ public class Host
 		}
 	}
 
-	public void Frame()
+	void Frame()
 	{
 		Engine.Frame();
 		if (Engine.PendingLevel is int level)
