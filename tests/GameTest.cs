@@ -26,6 +26,7 @@ public abstract class GameTest
 	}
 
 	protected static GameObject Find(string name) => GameObject.Find(name);
+	protected static TimeMasterKeyboard Keyboard => Find("Player").GetComponent<TimeMasterKeyboard>();
 	protected static string Texture(string name) => Find(name).renderer.material.mainTexture?.name;
 	protected static AnimationState Clip(string name, string clip) => Find(name).animation[clip];
 

@@ -6,8 +6,6 @@ public class LevelTests : GameTest
 {
 	public LevelTests() : base("game") { }
 
-	static TimeMasterKeyboard TimeMaster => Find("Player").GetComponent<TimeMasterKeyboard>();
-
 	void DoorClosed(int door)
 	{
 		Assert.True(Find("Porte" + door).renderer.enabled);
@@ -20,7 +18,7 @@ public class LevelTests : GameTest
 		Run("frames 1\nenter TriggerExitLevel1\nframes 1");
 		DoorClosed(1);
 		Assert.All(new[] { "Level1", "Hallway1", "Out1", "DeathZonePlayPause", "GlowLVL1", "Ponton1", "Ponton15" }, name => Assert.Null(Find(name)));
-		Assert.DoesNotContain(TimeMaster.animationsState, s => s.name.StartsWith("AnimPonton"));
+		Assert.DoesNotContain(Keyboard.animationsState, s => s.name.StartsWith("AnimPonton"));
 		Assert.Equal(new[] { "Hallway1_2", "Level123_2", "Out2", "Floor1_2", "wPlateformeL1toL2_1" }, new[] { "Hallway2", "Level3", "Out3", "Floor1", "PlatformL1toL2" }.Select(Texture));
 		At("Player", -1.34787f, -1.4649f, 19.6553f);
 		Assert.True(FirstPersonOne.g_isLockedControl);

@@ -6,7 +6,6 @@ public class TimeControlTests : GameTest
 {
 	public TimeControlTests() : base("game") { }
 
-	static TimeMasterKeyboard TimeMaster => Find("Player").GetComponent<TimeMasterKeyboard>();
 	static bool Noise => Find("Main Camera").GetComponent<NoiseEffect>().enabled;
 	static MotionBlur Blur => Find("Main Camera").GetComponent<MotionBlur>();
 	static float Control => TimeMasterKeyboard.g_fTimeControl;
@@ -77,18 +76,18 @@ public class TimeControlTests : GameTest
 	public void TheGroundUnderThePlayerAndTheLevelSetTheSpeedFactor()
 	{
 		Run("frames 1\nstand PlatformL1toL2\nframes 2");
-		Assert.Equal(1.8f, TimeMaster.FactorSpeed);
+		Assert.Equal(1.8f, Keyboard.FactorSpeed);
 		Run("hold Forward\nframes 1");
 		// On a platform that forward moves, the ramp jumps by 1.2 a step.
 		Near((0.04f + 1.2f) * 1.8f, Control);
 		Run("release Forward\nstand LVL6_Cylindre2Projection\nframes 2");
-		Assert.Equal(0.9f, TimeMaster.FactorSpeed);
+		Assert.Equal(0.9f, Keyboard.FactorSpeed);
 		Run("stand Floor1\nframes 2");
-		Assert.Equal(1.9f, TimeMaster.FactorSpeed);
+		Assert.Equal(1.9f, Keyboard.FactorSpeed);
 		Run("enter TriggerInLevel2\nframes 2");
-		Assert.Equal(3, TimeMaster.FactorSpeed);
+		Assert.Equal(3, Keyboard.FactorSpeed);
 		Run("enter TriggerExitLevel2\nframes 2\nenter TriggerInLevel6\nframes 100");
-		Assert.Equal(0.6f, TimeMaster.FactorSpeed);
+		Assert.Equal(0.6f, Keyboard.FactorSpeed);
 		Near(0.4f, Control);
 		Run("hold Rewind\nframes 5\nrelease Rewind\nframes 100");
 		Near(0.4f, Control);
@@ -139,7 +138,7 @@ public class TimeControlTests : GameTest
 		Run("frames 120\nenter CapsuleJesus4\nframes 150");
 		Assert.Equal("matPontonBlack3", Find("Object01_Object55").renderer.material.name);
 		Assert.Equal("matPontonBlack", Find("Object01_Object47").renderer.material.name);
-		Assert.Single(TimeMaster.animationsState, s => s.name == "defaultAnim");
+		Assert.Single(Keyboard.animationsState, s => s.name == "defaultAnim");
 		Assert.Equal(1.8f, Clip("Ponton_Keke_LVL5", "defaultAnim").speed);
 	}
 
