@@ -86,11 +86,10 @@ namespace UnityEngine
 		public Vector3 max => center + size / 2;
 	}
 
-	/// <summary>The GUI matrix: only the rotation (degrees about a pivot) that GUIUtility.RotateAroundPivot sets.</summary>
+	/// <summary>The GUI matrix: only the rotation, in degrees, that GUIUtility.RotateAroundPivot adds.</summary>
 	public struct Matrix4x4
 	{
 		public float rotation;
-		public Vector2 pivot;
 	}
 
 	public static class Mathf

@@ -143,6 +143,6 @@ namespace UnityEngine
 	public static class GUIUtility
 	{
 		public static void RotateAroundPivot(float angle, Vector2 pivot) =>
-			GUI.matrix = new Matrix4x4 { rotation = GUI.matrix.rotation + angle, pivot = pivot };
+			GUI.matrix = new Matrix4x4 { rotation = GUI.matrix.rotation + angle };
 	}
 }
