@@ -1,6 +1,7 @@
 // Stand-in for Unity's built-in components and assets (Transform, Rigidbody, colliders, Renderer,
 // Material, Texture, Animation, AudioSource, AudioClip, GUIText): only what src/ calls, plus what
-// the example host sets. Nothing is drawn or heard; the state is kept for the host to show.
+// the example host sets. Nothing is drawn or heard; the state is kept for the host to show. As in
+// the engine, a rotation is normalised when set, and Animation.Play stops the object's other clips.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,7 +11,17 @@ namespace UnityEngine
 	public class Transform : Component
 	{
 		public Vector3 position;
-		public Quaternion localRotation = Quaternion.identity;
+		Quaternion rotation = Quaternion.identity;
+		/// <summary>Kept at unit length, as the engine normalises a rotation when it is set.</summary>
+		public Quaternion localRotation
+		{
+			get => rotation;
+			set
+			{
+				float length = Mathf.Sqrt(value.x * value.x + value.y * value.y + value.z * value.z + value.w * value.w);
+				rotation = new Quaternion(value.x / length, value.y / length, value.z / length, value.w / length);
+			}
+		}
 		public Transform parent;
 		public Vector3 TransformDirection(Vector3 direction) => localRotation * direction;
 	}
@@ -103,10 +114,13 @@ namespace UnityEngine
 		public AnimationState this[string name] => states.FirstOrDefault(s => s.name == name);
 		public IEnumerator GetEnumerator() => states.GetEnumerator();
 
+		/// <summary>Plays that clip and stops the object's other clips, as the engine's default play mode does.</summary>
 		public void Play(string name)
 		{
 			var state = this[name];
-			if (state != null) state.enabled = true;
+			if (state == null) return;
+			foreach (var other in states.Where(s => s != state)) { other.enabled = false; other.time = 0; }
+			state.enabled = true;
 		}
 
 		public void Stop(string name)
