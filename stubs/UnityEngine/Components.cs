@@ -119,14 +119,18 @@ namespace UnityEngine
 		{
 			var state = this[name];
 			if (state == null) return;
-			foreach (var other in states.Where(s => s != state)) { other.enabled = false; other.time = 0; }
+			foreach (var other in states.Where(s => s != state)) Stop(other);
 			state.enabled = true;
 		}
 
 		public void Stop(string name)
 		{
 			var state = this[name];
-			if (state == null) return;
+			if (state != null) Stop(state);
+		}
+
+		static void Stop(AnimationState state)
+		{
 			state.enabled = false;
 			state.time = 0;
 		}
