@@ -17,6 +17,7 @@ public class FirstPersonOne : MonoBehaviour
 	private float m_fCptJump=0;
 	private bool m_bIsJumping=false;
 	private bool _canJump=true;
+	private bool m_bJumpPressed=false;
 	public static bool g_isLockedControl = false;
 	private bool _isPassedTriggerExit=false;
 	
@@ -123,7 +124,7 @@ public class FirstPersonOne : MonoBehaviour
 		Screen.lockCursor = true;
 		
 
-        rigidbody.freezeRotation = false;
+        rigidbody.freezeRotation = true;
         capsule = GetComponent<CapsuleCollider>();
         
         // Start pose, close to respawnFloor1 and facing the same way.
@@ -238,6 +239,13 @@ public class FirstPersonOne : MonoBehaviour
 			_goMainCamera.audio.PlayOneShot(clipAmbiance1);
 			m_fCptAmbiance = 0;
 		}
+		m_bJumpPressed = false;
+    }
+    void Update()
+    {
+		// A press is kept for the next physics step, which a frame may not have.
+		if(Input.GetButtonDown("Jump") && Time.timeScale > 0)
+			m_bJumpPressed = true;
     }
     void ControlWithKeyboard()
 	{
@@ -279,7 +287,7 @@ public class FirstPersonOne : MonoBehaviour
             velocityChange.y = 0;
             rigidbody.AddForce(velocityChange, ForceMode.VelocityChange);
             // Jump
-            if ( Input.GetButtonDown("Jump") && ! m_bIsJumping)
+            if ( m_bJumpPressed && ! m_bIsJumping)
             {
 				m_bIsJumping=true;
 				
@@ -308,6 +316,8 @@ public class FirstPersonOne : MonoBehaviour
 		}
 		// We apply gravity manually for more tuning control
         rigidbody.AddForce(new Vector3 (0, -gravity * rigidbody.mass, 0));
+		// Only a contact callback of this step sets it again.
+		isGrounded = false;
 	}
     float CalculateJumpVerticalSpeed ()
     {

@@ -49,9 +49,15 @@ public class PlayerTests : GameTest
 		// Facing the start pose (turned about 180 degrees), forward is -z.
 		Near(-6, Body.velocity.z, 0.05f);
 		Near(0, Body.velocity.y);
+		// Walking off a ledge leaves only air control, and no jump.
+		Run("fall\nhold Jump\nframes 3\nrelease Jump");
+		Near(-6.4f, Body.velocity.z, 0.05f);
+		Near(-0.6f, Body.velocity.y);
+		Run("stand Floor1\nframes 1");
 		Run("axis Vertical -1\nframes 1");
 		Near(4, Body.velocity.z, 0.05f);
-		Run("frames 1\naxis Vertical 0\nhold Jump\nframes 1");
+		// The press is taken at the next physics step.
+		Run("hold Jump\nframes 1\naxis Vertical 0\nframes 1");
 		Near(Mathf.Sqrt(40) - 0.2f, Body.velocity.y);
 		Near(6 * 0.8f, Body.velocity.z, 0.05f);
 		Assert.Equal("", Find("Player").GetComponent<FirstPersonOne>().m_sContactWith);
