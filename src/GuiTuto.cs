@@ -35,12 +35,12 @@ public class GuiTuto : MonoBehaviour
 			xPosLabel = Screen.width / 2 - 256;
 			yPosLabel = Screen.height - 128;
 			
-			textPlayPause = Resources.LoadAssetAtPath ("Assets/Stream Assets/Textures/Tuto_Play_Pause.png", typeof(Texture2D)) as Texture;
-			textXboxPadTopNormal = Resources.LoadAssetAtPath ("Assets/Stream Assets/Textures/XboxPadTopNormal.png", typeof(Texture2D)) as Texture;
-			textForward2 = Resources.LoadAssetAtPath ("Assets/Stream Assets/Textures/TutoForward2.png", typeof(Texture2D)) as Texture;
-			textForwardInfo = Resources.LoadAssetAtPath ("Assets/Stream Assets/Textures/TutoForward3.png", typeof(Texture2D)) as Texture;
-			textRewind2 = Resources.LoadAssetAtPath ("Assets/Stream Assets/Textures/TutoRewind2.png", typeof(Texture2D)) as Texture;
-			textRewindInfo = Resources.LoadAssetAtPath ("Assets/Stream Assets/Textures/TutoRewind3.png", typeof(Texture2D)) as Texture;
+			textPlayPause = Resources.Load ("Tuto_Play_Pause") as Texture;
+			textXboxPadTopNormal = Resources.Load ("XboxPadTopNormal") as Texture;
+			textForward2 = Resources.Load ("TutoForward2") as Texture;
+			textForwardInfo = Resources.Load ("TutoForward3") as Texture;
+			textRewind2 = Resources.Load ("TutoRewind2") as Texture;
+			textRewindInfo = Resources.Load ("TutoRewind3") as Texture;
 		}
 
 		/// <summary>
@@ -72,14 +72,15 @@ public class GuiTuto : MonoBehaviour
 		{
 			
 			if (isTutoPlayPauseDisplayed && clock < timeDisplay) {
-				// OnGUI runs once per GUI event, so the clock can advance more than once in a
-				// single frame.
-				clock += Time.deltaTime;
+				// OnGUI runs once per GUI event, so the clock advances on the repaint event alone.
+				if (Event.current.type == EventType.Repaint)
+					clock += Time.deltaTime;
 				GUI.Label (new Rect (xPosLabel, yPosLabel, 600, 200), textPlayPause);
 			}
 				// Forward and rewind use a fixed 10 s limit instead of timeDisplay.
 				if (isTutoForwardDisplayed && clock < 10.0f) {
-						clock += Time.deltaTime;
+						if (Event.current.type == EventType.Repaint)
+								clock += Time.deltaTime;
 						
 						GUI.Label (new Rect (xPosLabel + 150, yPosLabel, 450, 200), textForwardInfo);
 						// Swaps the image every second. At Time.time 4.5 the remainder is 0.5, so
@@ -90,7 +91,8 @@ public class GuiTuto : MonoBehaviour
 								GUI.Label (new Rect (xPosLabel, yPosLabel, 600, 200), textForward2);
 				}
 				if (isTutoRewindDisplayed && clock < 10.0f) {
-						clock += Time.deltaTime;
+						if (Event.current.type == EventType.Repaint)
+								clock += Time.deltaTime;
 						
 						GUI.Label (new Rect (xPosLabel + 150, yPosLabel, 450, 200), textRewindInfo);
 						if (Time.time % 2 < 1)

@@ -97,7 +97,10 @@ public class PlayerTests : GameTest
 	{
 		Run("frames 1\nsend GuiTuto ActiveGUI 1\nframes 1");
 		Assert.Contains(GUI.Drawn, d => d.Contains("Tuto_Play_Pause"));
-		Run("frames 305");
+		// Six seconds: the clock moves once a frame, whatever the GUI passes.
+		Run("frames 295");
+		Assert.Contains(GUI.Drawn, d => d.Contains("Tuto_Play_Pause"));
+		Run("frames 10");
 		Assert.DoesNotContain(GUI.Drawn, d => d.Contains("Tuto_Play_Pause"));
 
 		Run("send GuiTuto ActiveGUI 2\nframes 1");

@@ -12,6 +12,7 @@ namespace UnityEngine
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 	public enum TextAlignment { Left }
 	public enum TextAnchor { UpperLeft, MiddleCenter }
+	public enum EventType { Layout, Repaint }
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
@@ -82,10 +83,9 @@ namespace UnityEngine
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
 		/// <summary>Assets/Resources/name.png as a Texture2D, or name.mat as a Material; null when neither is there.</summary>
-		public static Object Load(string name) =>
-			LoadAssetAtPath("Assets/Resources/" + name + ".png", typeof(Texture2D)) ?? LoadAssetAtPath("Assets/Resources/" + name + ".mat", typeof(Material));
+		public static Object Load(string name) => LoadFile("Assets/Resources/" + name + ".png") ?? LoadFile("Assets/Resources/" + name + ".mat");
 
-		public static Object LoadAssetAtPath(string path, Type type)
+		static Object LoadFile(string path)
 		{
 			if (loaded.TryGetValue(path, out var asset)) return asset;
 			if (!File.Exists(path)) return null;
@@ -99,7 +99,6 @@ namespace UnityEngine
 				using (var file = File.OpenRead(path)) file.ReadExactly(header);
 				asset = new Texture2D { name = name, width = BigEndian(header, 16), height = BigEndian(header, 20) };
 			}
-			if (!type.IsInstanceOfType(asset)) return null;
 			loaded[path] = asset;
 			return asset;
 		}
@@ -120,6 +119,13 @@ namespace UnityEngine
 	}
 
 	public class GUIStyle { }
+
+	/// <summary>The GUI event that the OnGUI pass handles: the engine sets its type before each pass.</summary>
+	public class Event
+	{
+		public static Event current { get; } = new Event();
+		public EventType type { get; internal set; }
+	}
 
 	/// <summary>Records what each OnGUI pass draws, with the rotation of GUI.matrix.</summary>
 	public static class GUI
