@@ -136,15 +136,15 @@ public class StartMenu : MonoBehaviour
 				} else {
 						// Each clip holds both the outward and the return move. Disabling it at
 						// the end point freezes its time there, and enabling it again continues it
-						// back toward the menu.
+						// back toward the menu. Only the clip that stands at its end point goes back.
 						if (Input.GetKeyDown (KeyCode.Backspace)) {
-								if (!_goCamera.animation.IsPlaying ("AnimCamMainMenuToOptions")) {
+								if (!_goCamera.animation.IsPlaying ("AnimCamMainMenuToOptions") && _goCamera.animation ["AnimCamMainMenuToOptions"].time >= endAnimationToOptions) {
 										audio.PlayOneShot (_soundSelect);
 										audio.PlayOneShot (_soundDeplacementCamera);
 										_isAnimationActiveOptionsToMenu = true;
 										_goCamera.animation ["AnimCamMainMenuToOptions"].enabled = true;
 								}
-								if (!_goCamera.animation.IsPlaying ("AnimCamMainMenuToCredits")) {
+								if (!_goCamera.animation.IsPlaying ("AnimCamMainMenuToCredits") && _goCamera.animation ["AnimCamMainMenuToCredits"].time >= endAnimationToOptions) {
 										audio.PlayOneShot (_soundSelect);
 										audio.PlayOneShot (_soundDeplacementCamera);
 										_isAnimationActiveCreditsToMenu = true;
@@ -191,6 +191,7 @@ public class StartMenu : MonoBehaviour
 								_goCamera.animation ["AnimCamMainMenuToCredits"].enabled = false;
 								_goCamera.animation ["AnimCamMainMenuToCredits"].time = 0.0f;
 								_isCameraLookAtMenu = true;
+								_isAnimationActiveCreditsToMenu = false;
 								m_bBlockInput = false;
 						}
 				}
@@ -228,6 +229,7 @@ public class StartMenu : MonoBehaviour
 				_goCamera.animation ["AnimCamMainMenuToGame"].enabled = true;
 				_goCamera.animation.Play ("AnimCamMainMenuToGame");
 				_isStartingGame = true;
+				_isCameraLookAtMenu = false;
 		}
 	
 }

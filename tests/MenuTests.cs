@@ -33,6 +33,7 @@ public class StartMenuTests : GameTest
 
 		Run("press Backspace\nframes 90");
 		Assert.Equal(0, toOptions.time);
+		Assert.False(Clip("Main Camera", "AnimCamMainMenuToCredits").enabled);
 		Run("press UpArrow\nframes 1");
 		Assert.Equal("NewGame_ButtonOver", Texture("Start Game"));
 
@@ -50,6 +51,7 @@ public class StartMenuTests : GameTest
 		Run("frames 1\npress UpArrow\nframes 1\npress Return\nframes 70");
 		Assert.True(Clip("Main Camera", "AnimCamMainMenuToCredits").time >= 1.3f);
 		Run("press Backspace\nframes 90");
+		Assert.False(Clip("Main Camera", "AnimCamMainMenuToOptions").enabled);
 		Assert.Equal("Credits_ButtonOver", Texture("Credits"));
 		Run("press DownArrow\nframes 1");
 		Assert.Equal("NewGame_ButtonOver", Texture("Start Game"));
