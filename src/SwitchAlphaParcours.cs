@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Alternates between a rise phase of timeIncrease seconds and a fall phase of timeDecrease
-/// seconds.
+/// seconds: the alpha rises from 0 to 1, then falls back to 0.
 /// </summary>
 public class SwitchAlphaParcours : MonoBehaviour 
 {	
@@ -30,13 +30,12 @@ public class SwitchAlphaParcours : MonoBehaviour
 			{
 				tI += Time.deltaTime;
 				Color increasedColor = this.renderer.material.color;
-				increasedColor.a += (tI/timeIncrease)*255;
+				increasedColor.a = tI/timeIncrease;
 				this.renderer.material.color = increasedColor;
 			}
 			else
 			{
-				// tI and tD are never reset, so after the first cycle each phase ends on its first
-				// frame.
+				tI = 0;
 				isIncreaseAlpha = false;
 				isDecreaseAlpha = true;
 			}
@@ -48,11 +47,12 @@ public class SwitchAlphaParcours : MonoBehaviour
 			{
 				tD += Time.deltaTime;
 				Color decreasedColor = this.renderer.material.color;
-				decreasedColor.a -= (tD/timeDecrease)*255;
+				decreasedColor.a = 1 - tD/timeDecrease;
 				this.renderer.material.color = decreasedColor;
 			}
 			else
 			{
+				tD = 0;
 				isIncreaseAlpha = true;
 				isDecreaseAlpha = false;
 			}

@@ -116,16 +116,17 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
-	public void SwitchAlphaParcoursRaisesTheAlphaThenLowersIt()
+	public void SwitchAlphaParcoursRaisesTheAlphaThenLowersItInTurn()
 	{
 		var material = Find("SwitchAlphaParcours").renderer.material;
-		Run("frames 2");
-		float first = material.color.a;
-		Run("frames 10");
-		Assert.True(material.color.a > first && first > 1);
-		Run("frames 20");
-		float top = material.color.a;
-		Run("frames 20");
-		Assert.True(material.color.a < top);
+		// Half a second up from 0 to 1, two seconds down to 0, and again.
+		Run("frames 13");
+		Near(0.52f, material.color.a);
+		Run("frames 13");
+		Near(1, material.color.a, 0.02f);
+		Run("frames 100");
+		Near(0, material.color.a, 0.02f);
+		Run("frames 13");
+		Near(0.48f, material.color.a);
 	}
 }
