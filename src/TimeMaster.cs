@@ -47,7 +47,7 @@ public class TimeMaster : MonoBehaviour {
 	private float _timeRewind;
 	private bool _attenuateForward;
 	private float _timeAttenuateForward;
-	private bool _attenuateRewind = true;
+	private bool _attenuateRewind;
 	private float _timeAttenuateRewind;
 	private float _defaultVelocityTime = 1.0f;
 	private float _valueFactorSpeed = 2.0f;
@@ -307,7 +307,7 @@ public class TimeMaster : MonoBehaviour {
 		if(g_fTimeControl == 0) {
 			_goMainCamera.SendMessage("EnableDisableMotionBlurScript", 0, SendMessageOptions.DontRequireReceiver);
 		}
-		if(g_fTimeControl == 1) {
+		if(g_fTimeControl == _defaultVelocityTime) {
 			_goMainCamera.SendMessage("EnableDisableMotionBlurScript", 0, SendMessageOptions.DontRequireReceiver);
 		}
 
@@ -493,12 +493,10 @@ public class TimeMaster : MonoBehaviour {
 				_goPlateforme3L4.animation.Stop("wAnimPlateform3Level4");
 				_goPlateformeL4S1Back.renderer.enabled = true;
 				_goPlateformeL4S1Front.renderer.enabled = true;
-				// In this switch the same flag both starts the check and ends it; the second flag
-				// is only cleared here.
-				_activateAnimationAfterSwitch1 = true;
+				_activateAnimWhiteToBlackSwitch1 = true;
 				_goPlateformeDAESwitch1.animation.Play("wAnimL4WhiteToBlack");
 			}
-			if(_activateAnimationAfterSwitch1) {
+			if(_activateAnimWhiteToBlackSwitch1) {
 				float time = _goPlateformeDAESwitch1.animation["wAnimL4WhiteToBlack"].time;
 				if(time >= 0.97f) {
 					_goPlateformeDAESwitch1.animation.Stop("wAnimL4WhiteToBlack");

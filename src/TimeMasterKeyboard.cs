@@ -594,8 +594,8 @@ public class TimeMasterKeyboard : MonoBehaviour {
 		}	
 
 	
-		// Blur is on at any speed other than exactly 0 or exactly 1. The speeds in between during
-		// easing keep it on.
+		// Blur is on at any speed other than exactly 0 or exactly the normal speed. The speeds in
+		// between during easing keep it on.
 		if(g_fTimeControl < 0)
 		{
 			m_motionBlur.enabled = true;
@@ -611,7 +611,7 @@ public class TimeMasterKeyboard : MonoBehaviour {
 			m_motionBlur.enabled = false;	
 		}
 		
-		if(g_fTimeControl == 1)
+		if(g_fTimeControl == _defaultVelocityTime)
 		{
 			m_motionBlur.enabled = false;		
 		}
@@ -800,9 +800,9 @@ public class TimeMasterKeyboard : MonoBehaviour {
 			
 			case "CimentCafetiereUp":
 				
-				_goMainPlatformL4.renderer.enabled = false;
+				_goMainPlatformL4.renderer.enabled = true;
 				goMeshCollider = _goMainPlatformL4.GetComponent<MeshCollider>() as MeshCollider;
-				goMeshCollider.isTrigger = true;
+				goMeshCollider.isTrigger = false;
 			
 			break;	
 			
@@ -929,14 +929,14 @@ public class TimeMasterKeyboard : MonoBehaviour {
 			_goPlateformeL4S1Back.renderer.enabled = true;
 			_goPlateformeL4S1Front.renderer.enabled = true;
 			
-			_activateAnimationAfterSwitch1 = true;
+			_activateAnimWhiteToBlackSwitch1 = true;
 			
 			//Active DAE
 			_goPlateformeDAESwitch1.animation.Play("wAnimL4WhiteToBlack");
 		}
 		
 		
-		if(_activateAnimationAfterSwitch1)
+		if(_activateAnimWhiteToBlackSwitch1)
 		{
 		
 			float cpt = _goPlateformeDAESwitch1.animation["wAnimL4WhiteToBlack"].time;

@@ -67,6 +67,12 @@ public class PadTests : GameTest
 		Run("enter TriggerExitLevel4\nframes 1");
 		Assert.Equal("wPlateformeL1toL2", Texture("PlatformL1toL2"));
 		Assert.True(Clip("PlatformL1toL2", "wAnimPlatformL2toL3").enabled);
+
+		// An effect clip already past its end does not end switch 1's sequence before its platform comes down.
+		Find("Level4_Plateforme4WhiteToBlack").animation.Play("wAnimL4WhiteToBlack");
+		Run("move LVL4_Plateforme3 0 20 0\nframes 50\nenter CapsuleJesus1\nframes 1");
+		Assert.True(Clip("LVL4_Plateforme3", "wAnimPlateform3Level4").enabled);
+		Assert.Null(Texture("LVL4_Plateforme3"));
 	}
 
 	[Fact]

@@ -96,9 +96,12 @@ public class TimeControlTests : GameTest
 	[Fact]
 	public void SwitchesOfLevel4TurnTheirPlatformBlackOnceBelowTheTriggerHeight()
 	{
-		Run("move LVL4_Plateforme3 0 20 0\nmove LVL4_PlateformePontonProjection 0 20 0\nframes 1\nenter CapsuleJesus1\nenter CapsuleJesus2\nframes 10");
+		// An effect clip already past its end does not end the sequence before the platform comes down.
+		Find("Level4_Plateforme4WhiteToBlack").animation.Play("wAnimL4WhiteToBlack");
+		Run("move LVL4_Plateforme3 0 20 0\nmove LVL4_PlateformePontonProjection 0 20 0\nframes 50\nenter CapsuleJesus1\nenter CapsuleJesus2\nframes 10");
 		Assert.True(Clip("LVL4_Plateforme3", "wAnimPlateform3Level4").enabled);
 		Assert.False(Find("LVL4_PlateformeBqck").renderer.enabled);
+		Find("Level4_Plateforme4WhiteToBlack").animation.Stop("wAnimL4WhiteToBlack");
 
 		Run("move LVL4_Plateforme3 0 13 0\nmove LVL4_PlateformePontonProjection 0 13 0\nframes 20");
 		Assert.False(Clip("LVL4_Plateforme3", "wAnimPlateform3Level4").enabled);
