@@ -2,11 +2,11 @@ using UnityEngine;
 
 /// <summary>
 /// Drives the static SoundManager from the Unity lifecycle; exactly one instance should exist,
-/// since each Start creates a new event system.
+/// since each OnEnable creates a new event system.
 /// </summary>
 public class FMODManager : MonoBehaviour {
 
-    void Start()
+    void OnEnable()
     {
         SoundManager.Start(); 
     }

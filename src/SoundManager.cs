@@ -60,9 +60,8 @@ public static class SoundManager  {
 
         }
 
-        // The path is relative to the working directory, which holds in the editor but may not in
-        // a built player.
-        result = eventsystem.setMediaPath("Assets/Stream Assets/Sounds/");
+        // The bank is a streaming asset, which a built player keeps as it is.
+        result = eventsystem.setMediaPath(Application.streamingAssetsPath + "/Sounds/");
 
         ERRCHECK(result);
 
@@ -107,13 +106,13 @@ public static class SoundManager  {
     }
 
     /// <summary>
-    /// Takes no action, so every failure here passes silently.
+    /// Only logs. Execution continues after a failure.
     /// </summary>
     static void ERRCHECK(FMOD.RESULT result)
     {
         if (result != FMOD.RESULT.OK)
         {
-
+            Debug.Log("FMOD error! " + result + " - " + FMOD.Error.String(result));
         }
     }
 

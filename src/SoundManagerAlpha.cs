@@ -34,8 +34,8 @@ public class SoundManagerAlpha : MonoBehaviour
 
 		private FMOD.EventParameter paramRewind;
 		
-		// Use this for initialization
-		void Start ()
+		// Use this for initialization, again each time the component is enabled
+		void OnEnable ()
 		{
 				// Order matters: the system must be created and initialised before setMediaPath
 				// and load, and the group must exist before getEvent. 64 is the channel count.
@@ -48,9 +48,9 @@ public class SoundManagerAlpha : MonoBehaviour
 				if (result == FMOD.RESULT.OK)
 						Debug.Log ("FMOD init! " + result);
 				
-				// The media path is prepended to the file name, so load reads Assets/Stream
-				// Assets/Sounds/streamsound2.fev.
-				result = eventsystem.setMediaPath ("Assets/Stream Assets/Sounds/");
+				// The media path is prepended to the file name, so load reads Sounds/streamsound2.fev
+				// among the streaming assets, which a built player keeps as they are.
+				result = eventsystem.setMediaPath (Application.streamingAssetsPath + "/Sounds/");
 				ERRCHECK (result);
 				
 				result = eventsystem.load ("streamsound2.fev");
@@ -181,8 +181,8 @@ public class SoundManagerAlpha : MonoBehaviour
 		}
 				
 		/// <summary>
-		/// Event data is freed before the system is released. Start runs only once per object, so
-		/// re-enabling after this does not reload anything.
+		/// Event data is freed before the system is released. OnEnable loads it all again when the
+		/// component is enabled again.
 		/// </summary>
 		void OnDisable ()
 		{

@@ -108,6 +108,9 @@ namespace UnityEngine
 
 	public static class Application
 	{
+		/// <summary>Assets/StreamingAssets under the working directory, as in the editor.</summary>
+		public static string streamingAssetsPath => Path.GetFullPath("Assets/StreamingAssets");
+
 		/// <summary>Asks the host to open scene index at the end of the frame.</summary>
 		public static void LoadLevel(int index) => Engine.PendingLevel = index;
 	}
