@@ -823,9 +823,9 @@ public class FirstPersonOne : MonoBehaviour
 		//SWITCH LEVEL 4
 		if(col =="CapsuleJesus1")
 		{
-			// Each switch fires only once. Hitting it again neither changes its texture nor plays
-			// the sound.
-			if(_isCheckPointSwitch1Activated == false)
+			// Each switch fires only once. Hitting it again, or after the next switch, neither
+			// changes its texture nor plays the sound.
+			if(_isCheckPointSwitch1Activated == false && _isCheckPointSwitch2Activated == false)
 			{
 				GameObject.Find("CapsuleJesus1").renderer.material.mainTexture = _texDarkSwitch;
 				_isCheckPointSwitch1Activated = true;
@@ -848,7 +848,7 @@ public class FirstPersonOne : MonoBehaviour
 		//SWITCH LEVEL 5
 		if(col =="CapsuleJesus3")
 		{
-			if(_isCheckPointSwitch3Activated == false)
+			if(_isCheckPointSwitch3Activated == false && _isCheckPointSwitch4Activated == false)
 			{
 				GameObject.Find("CapsuleJesus3").renderer.material.mainTexture = _texDarkSwitch;
 				_isCheckPointSwitch3Activated = true;

@@ -77,14 +77,14 @@ public class LevelTests : GameTest
 		Assert.Equal("SwitchInverse", Texture("CapsuleJesus1"));
 		Assert.True(Find("BoxCollisionL4PlateformeRapide").GetComponent<BoxCollider>().isTrigger);
 		Assert.Single(Find("Main Camera").audio.played, "clipSwitch");
-		Run("enter CapsuleJesus2\nenter DeathZoneLevel4");
+		Run("enter CapsuleJesus2\nenter CapsuleJesus1\nenter DeathZoneLevel4");
 		At("Player", 147.3775f, 17.1f, 13.045f);
 
 		Run("enter DeathZoneLevel5");
 		At("Player", -55.66202f, 16.029f, -1.389277f);
 		Run("enter CapsuleJesus3\nenter DeathZoneLevel5");
 		At("Player", -109.7494f, 36.5f, 21.27196f);
-		Run("enter CapsuleJesus4\nenter DeathZoneLevel5");
+		Run("enter CapsuleJesus4\nenter CapsuleJesus3\nenter DeathZoneLevel5");
 		At("Player", -78.9279f, 52.66f, -1.747f);
 		Assert.True(FirstPersonOne.g_isActivatedSwitch4L5);
 
