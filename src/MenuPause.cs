@@ -47,7 +47,7 @@ public class MenuPause : MonoBehaviour
 								// With DontRequireReceiver the camera does not need the handler. 1
 								// turns the pause effect on, 0 turns it off.
 								m_goMainCamera.SendMessage ("EnableDisableMenuPauseEffect", 1, SendMessageOptions.DontRequireReceiver);
-								Time.timeScale = (float)0;
+								Time.timeScale = 0;
 								Screen.showCursor = true;
 								Screen.lockCursor = false;
 						}
@@ -67,7 +67,7 @@ public class MenuPause : MonoBehaviour
 										g_bPauseGame = false;
 										audio.PlayOneShot (_soundSelect);
 										m_goMainCamera.SendMessage ("EnableDisableMenuPauseEffect", 0, SendMessageOptions.DontRequireReceiver);
-										Time.timeScale = (float)1;// Resume the game
+										Time.timeScale = 1;// Resume the game
 										Screen.showCursor = false;
 										Screen.lockCursor = true;
 								}
@@ -93,7 +93,7 @@ public class MenuPause : MonoBehaviour
 						} else {
 								GUI.DrawTexture (new Rect (-35.5f, 50.0f, m_tResumeOver.width, m_tResumeOver.height), m_tResumeOver);
 						}
-						GUI.DrawTexture (new Rect ((0.0f), (250.0f), m_tAConfirm.width, m_tAConfirm.height), m_tAConfirm);
+						GUI.DrawTexture (new Rect (0.0f, 250.0f, m_tAConfirm.width, m_tAConfirm.height), m_tAConfirm);
 				}
 		}
 }

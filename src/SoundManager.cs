@@ -46,13 +46,13 @@ public static class SoundManager  {
     static FMOD.EventParameter _parameterForward;
     static FMOD.EventParameter _parameterRewind;
 
-    public unsafe static void Start()
+    public static void Start()
     {
         result = FMOD.Event_Factory.EventSystem_Create(ref eventsystem);
         ERRCHECK(result);
 
         // 64 is the maximum number of channels the event system mixes at once.
-        result = eventsystem.init(64, FMOD.INITFLAGS.NORMAL, (System.IntPtr)null, FMOD.EVENT_INITFLAGS.NORMAL);
+        result = eventsystem.init(64, FMOD.INITFLAGS.NORMAL, System.IntPtr.Zero, FMOD.EVENT_INITFLAGS.NORMAL);
         ERRCHECK(result);
 
         if (result == FMOD.RESULT.OK)

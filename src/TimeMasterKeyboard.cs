@@ -169,10 +169,10 @@ public class TimeMasterKeyboard : MonoBehaviour {
 		_pontRewindDalleBlanche1 = GameObject.Find("BoxWhite1Rewind");	
 		_pontRewindDalleBlanche2 = GameObject.Find("BoxWhite2Rewind");
 		
-		_goPrisme = GameObject.Find("PlatformL1toL2") as GameObject;
+		_goPrisme = GameObject.Find("PlatformL1toL2");
 
 
-		_goMainPlatformL4 = GameObject.Find("LVL4_Plateforme1") as GameObject;
+		_goMainPlatformL4 = GameObject.Find("LVL4_Plateforme1");
 		
 		
 		//Define Time HUD and textures
@@ -278,9 +278,9 @@ public class TimeMasterKeyboard : MonoBehaviour {
 		m_noiseEffect.enabled = false;
 		m_motionBlur = _goMainCamera.GetComponent<MotionBlur>();
 		m_motionBlur.enabled = false;
-		m_StreamTexturesPlatform1 = (GameObject.Find("Level5_NewInterrupteur1") as GameObject).GetComponent<StreamTexturesL5>();
+		m_StreamTexturesPlatform1 = GameObject.Find("Level5_NewInterrupteur1").GetComponent<StreamTexturesL5>();
 		m_StreamTexturesPlatform1.enabled = false;
-		m_StreamTexturesPlatform2 = (GameObject.Find("Level5_NezPlatformInterrupteur2") as GameObject).GetComponent<StreamTexturesL5>();
+		m_StreamTexturesPlatform2 = GameObject.Find("Level5_NezPlatformInterrupteur2").GetComponent<StreamTexturesL5>();
 		m_StreamTexturesPlatform2.enabled = false;
 		
 		matPontonBlack = Resources.Load("matPontonBlack") as Material;
@@ -793,7 +793,7 @@ public class TimeMasterKeyboard : MonoBehaviour {
 			case "CimentCafetiereDown":
 			
 				_goMainPlatformL4.renderer.enabled = false;
-				goMeshCollider = _goMainPlatformL4.GetComponent<MeshCollider>() as MeshCollider;
+				goMeshCollider = _goMainPlatformL4.GetComponent<MeshCollider>();
 				goMeshCollider.isTrigger = true;
 			
 			break;
@@ -801,7 +801,7 @@ public class TimeMasterKeyboard : MonoBehaviour {
 			case "CimentCafetiereUp":
 				
 				_goMainPlatformL4.renderer.enabled = true;
-				goMeshCollider = _goMainPlatformL4.GetComponent<MeshCollider>() as MeshCollider;
+				goMeshCollider = _goMainPlatformL4.GetComponent<MeshCollider>();
 				goMeshCollider.isTrigger = false;
 			
 			break;	
@@ -860,26 +860,26 @@ public class TimeMasterKeyboard : MonoBehaviour {
 		_goPlateformeL4S1Front = GameObject.Find("LVL4_PlateformeFront");
 		_goPlateforme3L4 = GameObject.Find("LVL4_Plateforme3");
 
-		_goPlateformeDAESwitch1 = GameObject.Find("Level4_Plateforme4WhiteToBlack") as GameObject;
+		_goPlateformeDAESwitch1 = GameObject.Find("Level4_Plateforme4WhiteToBlack");
 		
 	}
 	void SearchGameObjectLevel5()
 	{
 		_goPlateformeL5TopDAE = GameObject.Find("Level5_WhitetoBlackTop_Pivot");
 		_goPlateformeL5TopDAE.renderer.enabled = false;
-		_goPlateformeL5BottomDAE = GameObject.Find("Level5_WhitetoBlackBottom_Pivot") as GameObject;
+		_goPlateformeL5BottomDAE = GameObject.Find("Level5_WhitetoBlackBottom_Pivot");
 		_goPlateformeL5BottomDAE.renderer.enabled = false;
-		_goPlateformeL5RightDAE = GameObject.Find("Level5_WhitetoBlackRight_Pivot") as GameObject;
+		_goPlateformeL5RightDAE = GameObject.Find("Level5_WhitetoBlackRight_Pivot");
 		_goPlateformeL5RightDAE.renderer.enabled = false;
-		_goPlateformeL5LeftDAE = GameObject.Find("Level5_WhitetoBlackLeft_Pivot") as GameObject;
+		_goPlateformeL5LeftDAE = GameObject.Find("Level5_WhitetoBlackLeft_Pivot");
 		_goPlateformeL5LeftDAE.renderer.enabled = false;
-		_goPlateformeL5FrontDAE = GameObject.Find("Level5_WhitetoBlackFront_Pivot") as GameObject;
+		_goPlateformeL5FrontDAE = GameObject.Find("Level5_WhitetoBlackFront_Pivot");
 		_goPlateformeL5FrontDAE.renderer.enabled = false;
-		_goPlateformeL5BackDAE = GameObject.Find("Level5_WhitetoBlackBack_Pivot") as GameObject;
+		_goPlateformeL5BackDAE = GameObject.Find("Level5_WhitetoBlackBack_Pivot");
 		_goPlateformeL5BackDAE.renderer.enabled = false;
 		
-		_goPlateformeL5Up3 = GameObject.Find("Level5_PlatformUp3") as GameObject;
-		 _goMasterWhiteToBlackJesus3 = GameObject.Find("Level5_PlateformesWhiteToBlack1") as GameObject;
+		_goPlateformeL5Up3 = GameObject.Find("Level5_PlatformUp3");
+		 _goMasterWhiteToBlackJesus3 = GameObject.Find("Level5_PlateformesWhiteToBlack1");
 	}
 
 
