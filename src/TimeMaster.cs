@@ -160,7 +160,6 @@ public class TimeMaster : MonoBehaviour {
 		saveIndexAnimTrigger = new Hashtable();
 
 		int length=AllObjects.Length;
-		int size=0;
 
 		// on active toutes les animations sauf les wanim_xxx et _animBridgeRetour
 		for(int i = 0; i < length; i++) {
@@ -169,7 +168,6 @@ public class TimeMaster : MonoBehaviour {
 					if(state.name.Length > 0 && state.name[0] != '_') {
 						if(state.name[0] != 'w') {
 							animationsState.Add(state);
-							size++;
 						}
 
 						if(state.name == "wAnimBridgeForwardWhiteBox" || state.name == "wAnimBridgeForwardWhiteBox2") {
@@ -183,7 +181,6 @@ public class TimeMaster : MonoBehaviour {
 					else {
 						state.enabled = false;
 						animationsTriggerState.Add(state);
-						size++;
 						
 					
 						// Pour pouvoir retrouver facilement une animation par son nom

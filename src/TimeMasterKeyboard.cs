@@ -210,7 +210,6 @@ public class TimeMasterKeyboard : MonoBehaviour {
 		
 		
 		int itMaxGo = listGo.Length;
-		int increment = 0;
 
 		for (int itGo = 0; itGo < itMaxGo ; itGo++)
 		{
@@ -229,7 +228,6 @@ public class TimeMasterKeyboard : MonoBehaviour {
 						if (state.name[0] != 'w' && state.name != "defaultAnim")
 						{
 							animationsState.Add(state);
-							increment++;
 						}
 						
 						if (  state.name == "wAnimBridgeForwardWhiteBox" || state.name == "wAnimBridgeForwardWhiteBox2")
@@ -247,7 +245,6 @@ public class TimeMasterKeyboard : MonoBehaviour {
 						state.enabled = false;
 						animationsTriggerState.Add(state);
 						
-						increment ++;
 						 
 						// Count after Add, so idx - 1 is the index of the state just added.
 						int idx = animationsTriggerState.Count ; 
