@@ -142,7 +142,7 @@ public class TimeMaster : MonoBehaviour {
 		_posCenterHUD.y = _posHUD.y + _timeHUD.height /2f;
 		_fAngleHUD = 0;
 		// The dial turns at 35 degrees per second in normal play. Rewind and forward scale this up
-		// in ControlWithKeyboard.
+		// in ControlWithGamePad.
 		_fNormalSpeedTimeHUD = 35;
 		_goMainCamera = GameObject.Find("Main Camera");
 
@@ -278,7 +278,7 @@ public class TimeMaster : MonoBehaviour {
 
 	void Update () {
 		// Input runs first so every animation speed set below uses this frame's time value.
-		ControlWithKeyboard();
+		ControlWithGamePad();
 
 		for(int i = 0; i < animationsState.Count; i++) {
 			animationsState[i].speed = g_fTimeControl;
@@ -536,10 +536,10 @@ public class TimeMaster : MonoBehaviour {
 
 	}
 	/// <summary>
-	/// Reads the gamepad, not the keyboard. X toggles pause, the left trigger rewinds and the right
+	/// Reads the gamepad. X toggles pause, the left trigger rewinds and the right
 	/// trigger moves time forward, each at a speed proportional to how far it is pressed.
 	/// </summary>
-	private void ControlWithKeyboard(){
+	private void ControlWithGamePad(){
 
 		//*****************************
 		//************* XINPUT ********
