@@ -328,15 +328,15 @@ public class FirstPersonOne : MonoBehaviour
     }
     private void TrackGrounded(Collision collision)
     {
-		float minimumNormalY;
+		float maxGroundContactY;
         Bounds bounds = capsule.bounds;
         // A contact counts as ground only if it is lower than the bottom of the capsule plus one
         // radius, meaning it touches the bottom hemisphere. Wall contacts higher up do not ground
         // the player.
-        minimumNormalY=bounds.min.y + capsule.radius;
+        maxGroundContactY=bounds.min.y + capsule.radius;
         foreach (ContactPoint contact in collision.contacts)
         {
-            if (contact.point.y < minimumNormalY)
+            if (contact.point.y < maxGroundContactY)
             {
                 if (collision.rigidbody)
                     groundVelocity = collision.rigidbody.velocity;
@@ -496,9 +496,9 @@ public class FirstPersonOne : MonoBehaviour
 			}
 						
 			GameObject.Find("Porte1").renderer.enabled = true;
-			MeshCollider go = GameObject.Find("Porte1").GetComponent<MeshCollider>();
+			MeshCollider doorCollider = GameObject.Find("Porte1").GetComponent<MeshCollider>();
 			// Turning off the trigger makes the door solid, which closes the finished room.
-			go.isTrigger =false;
+			doorCollider.isTrigger =false;
 			_goMainCamera.audio.PlayOneShot(clipTeleportation);
 					
 		}
@@ -532,8 +532,8 @@ public class FirstPersonOne : MonoBehaviour
 			m_switchTextures.SetNewTextures(numRoomSucceed);
 			
 			GameObject.Find("Porte2").renderer.enabled = true;
-			MeshCollider go = GameObject.Find("Porte2").GetComponent<MeshCollider>();
-			go.isTrigger =false;
+			MeshCollider doorCollider = GameObject.Find("Porte2").GetComponent<MeshCollider>();
+			doorCollider.isTrigger =false;
 			_goMainCamera.audio.PlayOneShot(clipTeleportation);
 		}
 		if(col =="TriggerExitLevel3")
@@ -564,8 +564,8 @@ public class FirstPersonOne : MonoBehaviour
 			m_destroyManager.DestroyLevel3();
 			
 			GameObject.Find("Porte3").renderer.enabled = true;
-			MeshCollider go = GameObject.Find("Porte3").GetComponent<MeshCollider>();
-			go.isTrigger =false;
+			MeshCollider doorCollider = GameObject.Find("Porte3").GetComponent<MeshCollider>();
+			doorCollider.isTrigger =false;
 			_goMainCamera.audio.PlayOneShot(clipTeleportation);
 		}
 		
@@ -584,8 +584,8 @@ public class FirstPersonOne : MonoBehaviour
 			++SwitchTextures.g_nbRoomAchieved;
 			
 			GameObject.Find("Porte4").renderer.enabled = true;
-			MeshCollider go = GameObject.Find("Porte4").GetComponent<MeshCollider>();
-			go.isTrigger =false;
+			MeshCollider doorCollider = GameObject.Find("Porte4").GetComponent<MeshCollider>();
+			doorCollider.isTrigger =false;
 			_goMainCamera.audio.PlayOneShot(clipTeleportation);
 			
 			_numElement=2;
@@ -605,8 +605,8 @@ public class FirstPersonOne : MonoBehaviour
 			
 			
 			GameObject.Find("Porte5").renderer.enabled = true;
-			MeshCollider go = GameObject.Find("Porte5").GetComponent<MeshCollider>();
-			go.isTrigger =false;
+			MeshCollider doorCollider = GameObject.Find("Porte5").GetComponent<MeshCollider>();
+			doorCollider.isTrigger =false;
 			_goMainCamera.audio.PlayOneShot(clipTeleportation);
 			
 			m_destroyManager.DestroyLevel5();
@@ -620,8 +620,8 @@ public class FirstPersonOne : MonoBehaviour
 		if(col =="TriggerExitLevel6")
 		{
 			GameObject.Find("Porte6").renderer.enabled = true;
-			MeshCollider go = GameObject.Find("Porte6").GetComponent<MeshCollider>();
-			go.isTrigger =false;
+			MeshCollider doorCollider = GameObject.Find("Porte6").GetComponent<MeshCollider>();
+			doorCollider.isTrigger =false;
 			m_destroyManager.DestroyLevel6();
 			
 			transform.position = respawnFloor3.position;
@@ -829,8 +829,8 @@ public class FirstPersonOne : MonoBehaviour
 			{
 				GameObject.Find("CapsuleJesus1").renderer.material.mainTexture = _texDarkSwitch;
 				_isCheckPointSwitch1Activated = true;
-				BoxCollider go = GameObject.Find("BoxCollisionL4PlateformeRapide").GetComponent<BoxCollider>();
-				go.isTrigger=true;
+				BoxCollider fastPlatformCollider = GameObject.Find("BoxCollisionL4PlateformeRapide").GetComponent<BoxCollider>();
+				fastPlatformCollider.isTrigger=true;
 				_goMainCamera.audio.PlayOneShot(clipSwitch);
 			}
 		}

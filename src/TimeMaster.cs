@@ -836,15 +836,15 @@ public class TimeMaster : MonoBehaviour {
 		   // Hides the L4 platform and makes it passable while the player is inside the volume;
 		   // OnTriggerExit restores it.
 		   _goMainPlatformL4.renderer.enabled = false;
-           // making the capsule collider to isTrigger = true
-           MeshCollider cLatform = _goMainPlatformL4.GetComponent<MeshCollider>();
-           cLatform.isTrigger = true;
+           // making the platform's mesh collider a trigger
+           MeshCollider platformCollider = _goMainPlatformL4.GetComponent<MeshCollider>();
+           platformCollider.isTrigger = true;
            break;
            
        case "CimentCafetiereUp":
           _goMainPlatformL4.renderer.enabled = false;
-          MeshCollider cLatform2 = _goMainPlatformL4.GetComponent<MeshCollider>();
-          cLatform2.isTrigger = true;
+          MeshCollider platformCollider2 = _goMainPlatformL4.GetComponent<MeshCollider>();
+          platformCollider2.isTrigger = true;
           break;
 
       case "TriggerTargetFloor2":
@@ -871,13 +871,13 @@ public class TimeMaster : MonoBehaviour {
    void OnTriggerExit(Collider collider) {
       if(collider.name == "CimentCafetiereUp") {
          _goMainPlatformL4.renderer.enabled = true;
-         MeshCollider cLatform2 = _goMainPlatformL4.GetComponent<MeshCollider>();
-         cLatform2.isTrigger = false;
+         MeshCollider platformCollider2 = _goMainPlatformL4.GetComponent<MeshCollider>();
+         platformCollider2.isTrigger = false;
       }
       if(collider.name == "CimentCafetiereDown") {
          _goMainPlatformL4.renderer.enabled = true;
-         MeshCollider cLatform = _goMainPlatformL4.GetComponent<MeshCollider>();
-         cLatform.isTrigger = false;
+         MeshCollider platformCollider = _goMainPlatformL4.GetComponent<MeshCollider>();
+         platformCollider.isTrigger = false;
       }
    }
 

@@ -637,7 +637,7 @@ public class TimeMasterKeyboard : MonoBehaviour {
 	void OnTriggerEnter(Collider collider)
 	{
 		string sCollid = collider.name;
-		MeshCollider goMeshCollider;
+		MeshCollider platformCollider;
 		
 		switch(sCollid)
 		{
@@ -790,16 +790,16 @@ public class TimeMasterKeyboard : MonoBehaviour {
 			case "CimentCafetiereDown":
 			
 				_goMainPlatformL4.renderer.enabled = false;
-				goMeshCollider = _goMainPlatformL4.GetComponent<MeshCollider>();
-				goMeshCollider.isTrigger = true;
+				platformCollider = _goMainPlatformL4.GetComponent<MeshCollider>();
+				platformCollider.isTrigger = true;
 			
 			break;
 			
 			case "CimentCafetiereUp":
 				
 				_goMainPlatformL4.renderer.enabled = true;
-				goMeshCollider = _goMainPlatformL4.GetComponent<MeshCollider>();
-				goMeshCollider.isTrigger = false;
+				platformCollider = _goMainPlatformL4.GetComponent<MeshCollider>();
+				platformCollider.isTrigger = false;
 			
 			break;	
 			
