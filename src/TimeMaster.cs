@@ -128,7 +128,7 @@ public class TimeMaster : MonoBehaviour {
 	/// </summary>
 	void Start () {
 		// Initialisation
-		g_fTimeControl = 1.0f;
+		g_fTimeControl = _defaultVelocityTime;
 		_factorSpeed = 4.0f;
 		_bPauseIsPriorityOnRewind = false;
 		_bPauseIsPriorityOnForward = false;
